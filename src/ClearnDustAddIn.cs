@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts finished dust patches sharing one checker.
+/// </summary>
+public class ClearnDustAddIn : MonoBehaviour {
+	public int numOfDust=1;
+	int temp ;
+	// Use this for initialization
+	void Start () {
+		temp = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	/// <summary>
+	/// Each call counts one patch; it returns true from the numOfDust-th call on.
+	/// </summary>
+	public bool canDel(){
+		temp++;
+		if(temp<numOfDust){
+			return false;
+		}
+		else return true;
+	}
+}

@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    public enum PurchaseResolutionType
+    {
+        /// <summary>
+        /// Failure is first, so it is this enum's default value.
+        /// </summary>
+        Failure,
+        Success,
+        Cancelled,
+        InvalidProduct
+    }
+}
