@@ -118,10 +118,9 @@ public class XManager : MonoBehaviour {
 		if(Sstep2.collider2D!=null)
 		{
 			// Destroy is deferred to the end of the frame, so both colliders exist briefly and
-			// collider2D may still return the old one.
+			// collider2D may still return the old one; the new one is set through its reference.
 			Destroy(Sstep2.collider2D);
 		}
-		Sstep2.AddComponent(typeof(BoxCollider2D));
-		Sstep2.collider2D.isTrigger = true;
+		((Collider2D)Sstep2.AddComponent(typeof(BoxCollider2D))).isTrigger = true;
 	}
 }

@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using System.Xml;
+
+/// <summary>
+/// Reads the ids and image addresses from the XML document at address, whose elements are
+/// named after the fields; image addresses may be relative to the document.
+/// </summary>
+public class LoadXmlImage : MonoBehaviour {
+
+	public string address;
+	[HideInInspector]
+	public Sprite mySprite, mySpriteEnd;
+	[HideInInspector]
+	public string GooglePlayId, GooglePlayIdEnd;
+
+	void Start () {
+		StartCoroutine(Load());
+	}
+
+	IEnumerator Load () {
+		WWW www = new WWW(address);
+		yield return www;
+		if(www.error != null)
+			yield break;
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(www.text);
+		XmlElement root = doc.DocumentElement;
+		GooglePlayId = root["GooglePlayId"].InnerText;
+		GooglePlayIdEnd = root["GooglePlayIdEnd"].InnerText;
+		WWW image = new WWW(new System.Uri(new System.Uri(address), root["mySprite"].InnerText).AbsoluteUri);
+		yield return image;
+		mySprite = MakeSprite(image.texture);
+		WWW imageEnd = new WWW(new System.Uri(new System.Uri(address), root["mySpriteEnd"].InnerText).AbsoluteUri);
+		yield return imageEnd;
+		mySpriteEnd = MakeSprite(imageEnd.texture);
+	}
+
+	Sprite MakeSprite (Texture2D tex) {
+		return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(.5f, .5f));
+	}
+}
