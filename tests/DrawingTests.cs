@@ -97,6 +97,7 @@ public class DrawingTests : SceneTest {
 		wipe.ObjectsActiveOnClean = new[] { Make("Clean") };
 		wipe.ObjectsActiveOnClean[0].SetActive(false);
 		wipe.lazeObject = Make("Laze");
+		xm.step2.SetActive(false);
 		Frame();
 		XManager.currentStep = XManager.STEP.DEL;
 		Frame();
