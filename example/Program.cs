@@ -51,13 +51,15 @@ static class Program {
 			Color[] cover = brush.coverTex.GetPixels(), now = brush.GetComponent<SpriteRenderer>().sprite.texture.GetPixels();
 			int visible = cover.Count(c => c.a > 0.02f);
 			int done = Enumerable.Range(0, cover.Length).Count(i => cover[i].a > 0.02f && (step == XManager.STEP.DEL ? now[i].a <= 0.02f : now[i] == cover[i]));
-			Console.WriteLine("  stroke " + (row + 1) + ": " + (100 * done / visible) + "% of the cover " + (step == XManager.STEP.DEL ? "cleared" : "filled"));
+			Console.WriteLine("  stroke " + (row + 1) + ": " + (100 * done / visible) + "% of the cover " + (step == XManager.STEP.DEL ? "cleared" : "filled")
+				+ (step == XManager.STEP.ADD ? ", ink pieces shown: " + GameObject.Find("Ink pieces").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) : ""));
 		}
 		Console.WriteLine("  now shown: " + Shown());
 	}
 
 	static string Shown () {
-		return string.Join(", ", new[] { "Trace hint", "Ink hint", "All clean" }.Where(n => GameObject.Find(n) != null));
+		string shown = string.Join(", ", new[] { "Trace hint", "Ink hint", "All clean" }.Where(n => GameObject.Find(n) != null));
+		return shown == "" ? "nothing" : shown;
 	}
 
 	static void Run (float seconds) {
@@ -104,8 +106,9 @@ static class Program {
 
 	static void BuildPlay2 () {
 		XManager.currentStep = lastStep = XManager.STEP.NONE;
-		Make("Main Camera", null, new Vector3(0f, 0f, -10f)).AddComponent(typeof(Camera));
-		GameObject.Find("Main Camera").tag = "MainCamera";
+		GameObject cam = Make("Main Camera", null, new Vector3(0f, 0f, -10f));
+		cam.tag = "MainCamera";
+		cam.AddComponent(typeof(Camera));
 		GameObject win = Make("Win effect", null, new Vector3(0f, 0f, 50f));
 		GameObject pen = Make("Pen", null, Vector3.zero, false), eraser = Make("Eraser", null, Vector3.zero, false);
 		Sprite drawn = Picture(40f, new Color(0.1f, 0.1f, 0.2f)), done = Picture(40f, new Color(0.2f, 0.1f, 0.1f));
@@ -142,8 +145,9 @@ static class Program {
 		inks.pen = pen;
 		inks.inkParent = Make("Ink pieces", null, Vector3.zero).transform;
 		foreach(Vector3 p in new[] { new Vector3(-0.5f, -0.2f, 0f), new Vector3(0f, 0.2f, 0f), new Vector3(0.5f, 0.6f, 0f) }) {
-			Make("Ink piece", null, p).AddComponent(typeof(BoxCollider2D));
-			GameObject.Find("Ink piece").transform.parent = inks.inkParent;
+			GameObject piece = Make("Ink piece", null, p);
+			piece.AddComponent(typeof(BoxCollider2D));
+			piece.transform.parent = inks.inkParent;
 		}
 	}
 }

@@ -120,8 +120,9 @@ public class PlayTests : SceneTest {
 	public void AChosenLevelLoadsPlay2AndLockedLevelsAreGrey () {
 		PlayerLoop.scenes["Play2"] = () => Make("Play2 scene");
 		PlayerPrefs.SetInt("Level", 1);
-		Add<BoxCollider2D>(Add<LevelChooseButton>(Make("Hand")).gameObject);
-		GameObject.Find("Hand").GetComponent<LevelChooseButton>().myLevel = LevelChooseRunner.LEVEL.HAND;
+		LevelChooseButton hand = Add<LevelChooseButton>(Make("Hand"));
+		Add<BoxCollider2D>(hand.gameObject);
+		hand.myLevel = LevelChooseRunner.LEVEL.HAND;
 		LoadLevelChoose open = Add<LoadLevelChoose>(Make("Level 1", 3f, 0f, 0f, Picture(Color.gray)));
 		LoadLevelChoose locked = Add<LoadLevelChoose>(Make("Level 2", 5f, 0f, 0f, Picture(Color.gray)));
 		open.myLevel = 1;
