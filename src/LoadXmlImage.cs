@@ -28,12 +28,17 @@ public class LoadXmlImage : MonoBehaviour {
 		XmlElement root = doc.DocumentElement;
 		GooglePlayId = root["GooglePlayId"].InnerText;
 		GooglePlayIdEnd = root["GooglePlayIdEnd"].InnerText;
-		WWW image = new WWW(new System.Uri(new System.Uri(address), root["mySprite"].InnerText).AbsoluteUri);
+		WWW image = new WWW(Beside(root["mySprite"].InnerText));
 		yield return image;
 		mySprite = MakeSprite(image.texture);
-		WWW imageEnd = new WWW(new System.Uri(new System.Uri(address), root["mySpriteEnd"].InnerText).AbsoluteUri);
+		WWW imageEnd = new WWW(Beside(root["mySpriteEnd"].InnerText));
 		yield return imageEnd;
 		mySpriteEnd = MakeSprite(imageEnd.texture);
+	}
+
+	// An address relative to the document's.
+	string Beside (string relative) {
+		return new System.Uri(new System.Uri(address), relative).AbsoluteUri;
 	}
 
 	Sprite MakeSprite (Texture2D tex) {
