@@ -200,7 +200,7 @@ public abstract class CanEraseable : MonoBehaviour {
 		eraseTex.Apply();
 	}
 	/// <summary>
-	/// A zero vector gives NaN components; that happens when from equals to.
+	/// A zero vector gives NaN components; NearestPointStrict returns before that when from equals to.
 	/// </summary>
 	static Vector2 Normalize( Vector2 p )
 	{
@@ -217,6 +217,8 @@ public abstract class CanEraseable : MonoBehaviour {
 	static Vector2 NearestPointStrict(Vector2 lineStart, Vector2 lineEnd, Vector2 point)
 	{
 		Vector2 fullLine = lineEnd - lineStart;
+		if (fullLine.sqrMagnitude == 0)
+			return lineStart;
 		Vector2 fullDirection= Normalize(fullLine);
 		// The divisor is 1 for a unit vector; the projection is clamped to the segment length so
 		// the nearest point stays between the ends.

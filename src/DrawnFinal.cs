@@ -186,12 +186,11 @@ public class DrawnFinal : MonoBehaviour {
 		if (mode==MODE.ADDTEXT) {
 			float beGauss=1;
 			vec = vec - transform.position ;
-			// The stamp is centred on the pointer; the sizes shrink near the right and top edges,
-			// but a press near the left or bottom gives a negative origin.
+			// The stamp is centred on the pointer; the sizes shrink near the edges.
 			int _x = (int)(vec.x * 100) + eraseTex.width / 2 - (int)beGauss / 2;
 			int _y = (int)(vec.y * 100) + eraseTex.height / 2 - (int)beGauss / 2;
-			int sizeX = Mathf.Clamp(muc.width,0,eraseTex.width-_x  );
-			int sizeY = Mathf.Clamp(muc.height,0,eraseTex.height-_y );
+			int sizeX = Mathf.Clamp(muc.width,0,Mathf.Min(eraseTex.width-_x, _x));
+			int sizeY = Mathf.Clamp(muc.height,0,Mathf.Min(eraseTex.height-_y, _y));
 			Debug.Log(sizeX+","+sizeY);
 
 			Color[] temp=muc.GetPixels(0,0,sizeX,sizeY  ,0);
@@ -221,7 +220,7 @@ public class DrawnFinal : MonoBehaviour {
 				from.x = to.x;	from.y = to.y;	inReset=false;
 			}
 
-			float beGauss = R;
+			float beGauss = mode== MODE.BIGCO ? R*3 : R;
 
 			int startY = (int)Mathf.Clamp(Mathf.Min(from.y, to.y) - beGauss, 0, eraseTex.height);
 			int startX = (int)Mathf.Clamp(Mathf.Min(from.x, to.x) - beGauss, 0, eraseTex.width);
@@ -363,6 +362,8 @@ public class DrawnFinal : MonoBehaviour {
 	static Vector2 NearestPointStrict(Vector2 lineStart, Vector2 lineEnd, Vector2 point)
 	{
 		Vector2 fullLine = lineEnd - lineStart;
+		if (fullLine.sqrMagnitude == 0)
+			return lineStart;
 		Vector2 fullDirection= Normalize(fullLine);
 		float projection = Vector2.Dot(point - lineStart, fullDirection) / Vector2.Dot(fullDirection, fullDirection);
 		return lineStart + Mathf.Clamp(projection, 0.0f, fullLine.magnitude) * fullDirection;

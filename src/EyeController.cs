@@ -15,6 +15,8 @@ public class EyeController : MonoBehaviour {
 			return;
 		//move
 		Vector3 mousePoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		if(transform.parent != null)
+			mousePoint = transform.parent.InverseTransformPoint(mousePoint);
 		mousePoint.z=0f;
 		Vector3 direct = mousePoint-center;
 		// If the cursor sits exactly on the centre, magnitude is zero and the division yields NaN.

@@ -67,7 +67,7 @@ public class MainGUI : MonoBehaviour {
 			// back up.
 			if(showPanel.activeSelf)
 			{
-				showPanel.transform.position = startPos;
+				showPanel.transform.localPosition = startPos;
 				if(myGUI2Show!=null)
 				{
 					iTween.MoveTo(showPanel.gameObject, iTween.Hash("position",hidePos, "time",0.5f,
@@ -76,7 +76,7 @@ public class MainGUI : MonoBehaviour {
 				}
 				else
 				{
-					showPanel.transform.position = hidePos;
+					showPanel.transform.localPosition = hidePos;
 				}
 				// change is invoked on a 0.5 second timer as well as by oncomplete, so it can run
 				// twice.
@@ -88,7 +88,7 @@ public class MainGUI : MonoBehaviour {
 				showPanel.SetActive(true);
 				if(myGUI2Show!=null)
 				{
-					myGUI2Show.transform.parent.position = hidePos;
+					myGUI2Show.transform.parent.localPosition = hidePos;
 				}
 				change();
 			}

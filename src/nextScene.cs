@@ -15,7 +15,7 @@ public class nextScene : MonoBehaviour {
 	void Start () {
 		// Replay reloads the current scene instead of the configured name.
 		if(Replay) nameLever =  Application.loadedLevelName;
-		if(nameLever!=null && autoPlay)
+		if(!string.IsNullOrEmpty(nameLever) && autoPlay)
 		{
 			// play sound
 			if(soundOnClick != null)
@@ -30,7 +30,7 @@ public class nextScene : MonoBehaviour {
 	}
 	
 	void OnMouseDown(){
-		if(nameLever!=null)
+		if(!string.IsNullOrEmpty(nameLever))
 		{
 			//play sound
 			if(soundOnClick != null)
@@ -41,7 +41,8 @@ public class nextScene : MonoBehaviour {
 			SpriteRenderer spTemp = GetComponent<SpriteRenderer>();
 			// Raising sorting order by 10 draws the clicked button and its children above
 			// neighbours during the transition.
-			spTemp.sortingOrder += 10;
+			if(spTemp!=null)
+				spTemp.sortingOrder += 10;
 			
 			//current sr down
 			foreach(Transform chd in transform)

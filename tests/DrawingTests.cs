@@ -133,16 +133,17 @@ public class DrawingTests : SceneTest {
 		Assert.Null(inks.GetComponent<InkManager>());
 	}
 
-	// A short held stroke from x -0.5 to 0.2 at y 0: pixels 35 to 55 on row 35, after the brush's
-	// R/2 shift. The cover is see-through at columns 55 to 69.
-	Texture2D Painted (DrawnFinal.MODE mode, XManager.STEP step = XManager.STEP.ADD) {
+	// A short held stroke from x fromX to 0.2 at y 0: from pixel -15 (x -0.5) to 55 on row 35, after
+	// the brush's R/2 shift. The cover, also the stamp, is see-through at columns 55 to 69.
+	Texture2D Painted (DrawnFinal.MODE mode, XManager.STEP step = XManager.STEP.ADD, float fromX = -0.5f) {
 		Sprite picture = Picture(skin);
 		DrawnFinal brush = Brush("Brush", XManager.STEP.ADD, mode, picture, Picture(ink).texture);
 		brush.myColor = Color.yellow;
+		brush.muc = brush.coverTex;
 		XManager.SXObject = Make("Pen rest");
 		Frame();
 		XManager.currentStep = step;
-		Stroke(-0.5f, 0f, 0.2f, 0f);
+		Stroke(fromX, 0f, 0.2f, 0f);
 		return brush.GetComponent<SpriteRenderer>().sprite.texture;
 	}
 
@@ -157,7 +158,15 @@ public class DrawingTests : SceneTest {
 		Assert.Equal(Color.yellow, co.GetPixel(40, 35));
 		Assert.Equal(0f, co.GetPixel(60, 35).a);
 		Assert.Equal(skin, co.GetPixel(83, 63));
-		Assert.Equal(Color.yellow, Painted(DrawnFinal.MODE.BIGCO).GetPixel(83, 63));
+		Texture2D big = Painted(DrawnFinal.MODE.BIGCO);
+		Assert.Equal(Color.yellow, big.GetPixel(83, 63));
+		Assert.Equal(Color.yellow, big.GetPixel(40, 95));
+		// A press held still paints a round spot; a stamp near the left edge shrinks to fit.
+		Texture2D spot = Painted(DrawnFinal.MODE.TEXT, fromX: 0.2f);
+		Assert.Equal(ink, spot.GetPixel(40, 35));
+		Assert.Equal(skin, spot.GetPixel(26, 6));
+		Assert.Equal(Color.yellow, Painted(DrawnFinal.MODE.CO, fromX: 0.2f).GetPixel(40, 35));
+		Assert.Equal(ink, Painted(DrawnFinal.MODE.ADDTEXT, fromX: -0.45f).GetPixel(3, 25));
 	}
 
 	[Fact]

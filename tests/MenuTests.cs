@@ -6,9 +6,10 @@ public class MenuTests : SceneTest {
 
 	[Fact]
 	public void AMenuButtonSwapsThePanelContentSlidingDownAndBack () {
-		GameObject panel = Make("Panel"), close = Make("Close"), content = Make("Content"), other = Make("Other");
+		GameObject panel = Make("Panel", 0f, 2f), close = Make("Close"), content = Make("Content"), other = Make("Other");
 		close.tag = "Button";
 		close.transform.parent = content.transform.parent = other.transform.parent = panel.transform;
+		panel.transform.parent = Make("Frame", 0f, 2f).transform;
 		MainGUI menu = Add<MainGUI>(Make("Menu", 3f)), second = Add<MainGUI>(Make("Second", 4f));
 		menu.showPanel = second.showPanel = panel;
 		menu.myGUI2Show = content;
@@ -17,17 +18,18 @@ public class MenuTests : SceneTest {
 		Frame();
 		Assert.False(panel.activeSelf || menu.mySelectEffect.activeSelf);
 		menu.onButtonDownListener();
-		Assert.Equal(-5f, panel.transform.position.y);
+		Assert.Equal(-5f, panel.transform.localPosition.y);
 		Assert.True(close.activeSelf && content.activeSelf && menu.mySelectEffect.activeSelf);
 		Assert.False(other.activeSelf);
 		Assert.Equal(-0.1f, menu.mySelectEffect.transform.position.y, 3);
 		PlayerLoop.Run(0.6f);
-		Assert.Equal(0f, panel.transform.position.y, 3);
+		Assert.Equal(0f, panel.transform.localPosition.y, 3);
 		second.onButtonDownListener();
+		Assert.Equal(0f, panel.transform.localPosition.y);
 		PlayerLoop.Run(0.3f);
-		Assert.True(panel.transform.position.y < -1f && content.activeSelf);
+		Assert.True(panel.transform.localPosition.y < -1f && content.activeSelf);
 		PlayerLoop.Run(0.8f);
-		Assert.Equal(0f, panel.transform.position.y, 3);
+		Assert.Equal(0f, panel.transform.localPosition.y, 3);
 		Assert.True(close.activeSelf && other.activeSelf);
 		Assert.False(content.activeSelf);
 	}
@@ -218,7 +220,8 @@ public class MenuTests : SceneTest {
 		layer.LayerSort = 3;
 		layer.LayerName = "Front";
 		ResetCollider reset = Add<ResetCollider>(Make("Reset", 5f));
-		EyeController eye = Add<EyeController>(Make("Eye"));
+		EyeController eye = Add<EyeController>(Make("Eye")), face = Add<EyeController>(Make("Face eye", 2f));
+		face.transform.parent = Make("Face", 2f).transform;
 		Point(1f, 0f);
 		PlayerLoop.Run(1.4f);
 		Assert.False(pop.nextThing.activeSelf);
@@ -226,6 +229,7 @@ public class MenuTests : SceneTest {
 		Assert.Equal("Front", layer.renderer.sortingLayerName);
 		Assert.True(reset.collider2D.isTrigger);
 		Assert.Equal(0.03f, eye.transform.localPosition.x, 3);
+		Assert.Equal(-0.03f, face.transform.localPosition.x, 3);
 		PlayerLoop.Run(0.2f);
 		Assert.True(pop.nextThing.activeSelf && popUp == null);
 		eye.Reset();

@@ -189,6 +189,16 @@ public class PlayTests : SceneTest {
 	}
 
 	[Fact]
+	public void AUiButtonWithoutASpriteLoadsItsLevelToo () {
+		nextScene button = Door("Menu");
+		Object.Destroy(button.renderer);
+		Frame();
+		button.OnClick();
+		PlayerLoop.Run(1.1f);
+		Assert.Equal("Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ADoorWithoutANameOnlySaysSo () {
 		Door(null);
 		Frame();

@@ -201,7 +201,10 @@ namespace UnityEngine {
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + parent.rotation * Vector3.Scale(parent.lossyScale, localPosition); }
-			set { localPosition = parent == null ? value : Divide(Quaternion.Inverse(parent.rotation) * (value - parent.position), parent.lossyScale); }
+			set { localPosition = parent == null ? value : parent.InverseTransformPoint(value); }
+		}
+		public Vector3 InverseTransformPoint (Vector3 point) {
+			return Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
 		}
 		public Quaternion rotation {
 			get { return parent == null ? localRotation : parent.rotation * localRotation; }

@@ -137,6 +137,7 @@ namespace UnityEngine {
 		public static int Clamp (int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp(value, 0f, 1f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
+		public static int Min (int a, int b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
