@@ -60,10 +60,10 @@ public class XManager : MonoBehaviour {
 		// A second call within the second replaces the pending step, and both timers apply the
 		// latest one.
 		nextStep = inputStep;	
-		Invoke("zikovik",1f);
+		Invoke("applyNextStep",1f);
 	}
 
-	void zikovik(){
+	void applyNextStep(){
 		currentStep = nextStep;
 	}
 
