@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class ClearnDustAddIn : MonoBehaviour {
 	public int numOfDust=1;
-	int temp ;
+	int doneCount ;
 	// Use this for initialization
 	void Start () {
-		temp = 0;
+		doneCount = 0;
 	}
 	
 	// Update is called once per frame
@@ -19,8 +19,8 @@ public class ClearnDustAddIn : MonoBehaviour {
 	/// Each call counts one patch; it returns true from the numOfDust-th call on.
 	/// </summary>
 	public bool canDel(){
-		temp++;
-		if(temp<numOfDust){
+		doneCount++;
+		if(doneCount<numOfDust){
 			return false;
 		}
 		else return true;

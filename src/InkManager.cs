@@ -43,12 +43,12 @@ public class InkManager : MonoBehaviour {
 		{
 			if(!chd.gameObject.activeSelf)
 			{
-				Vector3 myhintPos = pen.transform.position;
+				Vector3 penPos = pen.transform.position;
 				Vector3 chdPos = chd.position;
-				chdPos.z = myhintPos.z;
+				chdPos.z = penPos.z;
 				// A hidden piece is revealed when the pen comes within 0.2 units, comparing
 				// positions at the pen's depth.
-				if(Vector3.Distance(myhintPos, chdPos)<0.2f){
+				if(Vector3.Distance(penPos, chdPos)<0.2f){
 					chd.gameObject.SetActive(true);
 				}
 			}

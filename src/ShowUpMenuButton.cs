@@ -9,8 +9,8 @@ public class ShowUpMenuButton : MonoBehaviour
     public GameObject myPanel;
     public GameObject myEffect;
     public AudioClip buttonSound;
-    private Vector3 startEnd;
-    private Vector3 endEnd;
+    private Vector3 startPos;
+    private Vector3 hidePos;
     public GameObject menu1;
     public GameObject menu2;
     public bool isEnd = false;
@@ -20,10 +20,10 @@ public class ShowUpMenuButton : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        startEnd = myPanel.transform.parent.position;
+        startPos = myPanel.transform.parent.position;
         // Off-screen target 10 units right of the container's start, e.g. start (0,0,0) gives
         // (10,0,0).
-        endEnd = startEnd + new Vector3(10, 0, 0);
+        hidePos = startPos + new Vector3(10, 0, 0);
     }
 
     // Update is called once per frame
@@ -77,7 +77,7 @@ public class ShowUpMenuButton : MonoBehaviour
             }
             else
             {
-                iTween.MoveTo(myPanel.transform.parent.gameObject, endEnd, 0.5f);
+                iTween.MoveTo(myPanel.transform.parent.gameObject, hidePos, 0.5f);
                 // The delay matches the 0.5 s tween, so panels swap only once the container is
                 // off-screen.
                 Invoke("NextStep", 0.5f);
@@ -95,6 +95,6 @@ public class ShowUpMenuButton : MonoBehaviour
             child.gameObject.SetActive(false);
         }
         myPanel.SetActive(true);
-        iTween.MoveTo(myPanel.transform.parent.gameObject, startEnd, 0.5f);
+        iTween.MoveTo(myPanel.transform.parent.gameObject, startPos, 0.5f);
     }
 }

@@ -17,8 +17,8 @@ public class UpdateLevel : MonoBehaviour {
 	/// progress.
 	/// </summary>
 	void OnMouseDown(){
-		int temp = PlayerPrefs.GetInt("Level");
-		if(temp<LevelToUnlock)
+		int savedLevel = PlayerPrefs.GetInt("Level");
+		if(savedLevel<LevelToUnlock)
 		{
 			PlayerPrefs.SetInt("Level",LevelToUnlock);
 			PlayerPrefs.Save();

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class checkClearnDoneNNext : MonoBehaviour {
 	public int numOfDust=1;
-	int tempNum ;
+	int doneCount ;
 	bool isshow;
 	public Transform newPos;
 	ClearDust[] myClearns;
@@ -23,9 +23,9 @@ public class checkClearnDoneNNext : MonoBehaviour {
 	public void OnShow(){
 		if(isshow)
 			return;
-		tempNum++;
+		doneCount++;
 
-		if(tempNum<numOfDust){
+		if(doneCount<numOfDust){
 			return;		
 		}
 
@@ -35,10 +35,10 @@ public class checkClearnDoneNNext : MonoBehaviour {
 		iTween.MoveTo (myO, iTween.Hash ("position", newPos, "time", 1,"oncomplete", "onE","oncompletetarget", gameObject));
 	}
 	void onE(){
-		Drag temp = myO.GetComponent<Drag> ();
-		if(temp!=null){
+		Drag drag = myO.GetComponent<Drag> ();
+		if(drag!=null){
 			// Stores the landed local position as the drag origin.
-			temp.setStartPoint(myO.transform.localPosition);
+			drag.setStartPoint(myO.transform.localPosition);
 		}
 	}
 	bool isClearnDone(){
