@@ -123,7 +123,6 @@ public abstract class CanEraseable : MonoBehaviour {
 			
 			int sizeX = (int)(endX - startX);
 			int sizeY = (int)(endY - startY);
-			float distSqrad = R * R;
 			
 			float insideRadSq = (R+1)*(R+1);
 			

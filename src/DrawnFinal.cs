@@ -150,7 +150,7 @@ public class DrawnFinal : MonoBehaviour {
 
 		if(!audio.isPlaying){
 			if(XManager.currentStep ==XManager.STEP.ADD ||XManager.currentStep ==XManager.STEP.PreADD){
-			audio.clip = (XManager.SSoundMachine);
+			audio.clip = XManager.SSoundMachine;
 			audio.volume = 0.4f;
 			audio.Play();
 			}
@@ -229,7 +229,6 @@ public class DrawnFinal : MonoBehaviour {
 			
 			int sizeX = (int)(endX - startX);
 			int sizeY = (int)(endY - startY);
-			float distSqrad = R * R;
 			
 			float insideRadSq = (R+1)*(R+1);
 			if(mode== MODE.BIGCO){
@@ -460,8 +459,7 @@ public class DrawnFinal : MonoBehaviour {
 	}
 	public Sprite getCover(){
 		// Builds a new sprite on each call.
-		Sprite sprite =	Sprite.Create (coverTex, new Rect (0, 0, coverTex.width, coverTex.height), new Vector2 (.5f, .5f));
-		return sprite;
+		return Sprite.Create (coverTex, new Rect (0, 0, coverTex.width, coverTex.height), new Vector2 (.5f, .5f));
 	}
 	
 }

@@ -13,7 +13,7 @@ public class ScaleEffect : MonoBehaviour {
 
 	//Optinoal
 	public bool useNewStartScale;
-	public Vector3 newStartScale = new Vector3(1f,1f,1f);
+	public Vector3 newStartScale = Vector3.one;
 
 	/// <summary>
 	/// The optional start scale is applied before the scale is recorded, so the recorded start
